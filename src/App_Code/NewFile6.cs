@@ -6,8 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using Microsoft.Reporting.WebForms;
-using System.Web.UI.DataVisualization.Charting;
 
 public class w__JALVAVAN : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {

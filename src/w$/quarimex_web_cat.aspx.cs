@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using System.Web.UI.WebControls.Expressions;
 using System.Xml.Linq;
 using System.Data.SqlClient;
 

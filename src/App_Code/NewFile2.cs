@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using System.Web.UI.DataVisualization.Charting;
       
 public class w__quarimex_web_inisel : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {

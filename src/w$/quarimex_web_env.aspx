@@ -1,0 +1,5 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="quarimex_web_env.aspx.cs" Inherits="w__quarimex_web_env" %>
+<html>
+<head><meta http-equiv="refresh" content="0;url=quarimex_web_men.aspx" /><title>quarimex web</title></head>
+<body><a href="quarimex_web_men.aspx">quarimex_web_men.aspx</a></body>
+</html>

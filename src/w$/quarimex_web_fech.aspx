@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="quarimex_web_fech.aspx.cs" Inherits="w__quarimex_web_fech" %>
+<html>
+<head runat="server"><title></title>
+<%# G_scrip[1] %><%# G_scrip[2] %><%# G_scrip[3] %><%# G_scrip[4] %><%# G_scrip[5] %><%# G_scrip[6] %><%# G_scrip[7] %><%# G_scrip[8] %>
+</head>
+<body>
+<form id="form1" runat="server">
+<asp:Calendar ID="Calfech" runat="server" OnSelectionChanged="Calfech_SelectionChanged" />
+<asp:Label ID="Label1" runat="server" />
+</form>
+</body>
+</html>

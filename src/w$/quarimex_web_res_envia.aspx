@@ -1,0 +1,5 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="quarimex_web_res_envia.aspx.cs" Inherits="w__quarimex_web_res_envia" %>
+<html>
+<head><title>quarimex web</title></head>
+<body><form id="form1" runat="server"></form></body>
+</html>
