@@ -1,0 +1,116 @@
+-- quarimex$2013 in PostgreSQL: the tables and one function per stored procedure the pages call
+-- (contracts in ../shared/procedures.md). Function bodies go between $fn$: $$, $_$ and $f$ would open quotes.
+SET client_min_messages = warning;
+DROP SCHEMA IF EXISTS "quarimex$2013" CASCADE;
+CREATE SCHEMA "quarimex$2013";
+SET search_path = "quarimex$2013";
+ALTER DATABASE "quarimex$2013" SET search_path = "quarimex$2013";
+
+CREATE TABLE integrador (nbus int, nope text PRIMARY KEY, dbus text, defecto boolean DEFAULT false);
+CREATE TABLE reconocedor (valor text PRIMARY KEY, texto text, sel text, prefijo text, subfijo text);
+CREATE TABLE operacion (nope text PRIMARY KEY, body text, bodyerr text, vecbot text, mod2 text, grep text, apli text);
+CREATE TABLE grupo (nmod int, ntra int, nope text, gpo int, modelo int, brs int, styl text);
+-- un campo de la pantalla; orden es su lugar en la pantalla y en el registro
+CREATE TABLE campo (nmod int, ntra int, nope text, gpo int, orden int, etiqueta text, nomb text, tama int, ncat int,
+  ancho int, tr text DEFAULT '', td text DEFAULT '', html int, hbol text DEFAULT '0', hbak text DEFAULT '',
+  hbgc text DEFAULT '', hclr text DEFAULT '', hlet text DEFAULT '', htam text DEFAULT '', hbst text DEFAULT '',
+  hval text DEFAULT '', htol text DEFAULT '', hlis text DEFAULT '', graf int DEFAULT 0, requerido boolean DEFAULT false,
+  texto boolean DEFAULT true);
+-- filtros de catalogos dependientes: el campo de cada nivel
+CREATE TABLE nivelcat (nope text, i int, nomb text);
+CREATE TABLE buffer (archi text PRIMARY KEY, nusr int, nope text);
+CREATE TABLE sesion (nusr int, archi text, inicio timestamp DEFAULT now());
+-- los registros del buffer, sus campos preparados y los errores de la validacion
+CREATE TABLE registro (archi text, nreg serial, xreg text, preparado boolean DEFAULT false, valido boolean DEFAULT false);
+CREATE TABLE valor (archi text, nreg int, orden int, nomb text, valor text);
+CREATE TABLE error (archi text, nreg int, nomb text, mensaje text);
+CREATE TABLE consulta (nmod int, ntra int, nope text, ncns int, texto text, mod2 text, gcns text, apli text, tcns int, archivo text);
+
+CREATE FUNCTION "dt_w$_w$integra"(clave text) RETURNS TABLE (nbus text, nope text, dbus text) LANGUAGE sql AS $fn$
+  SELECT nbus::text, nope, dbus FROM integrador WHERE defecto;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$integra_s"(clave text) RETURNS TABLE (nbus text, nope text, dbus text) LANGUAGE sql AS $fn$
+  SELECT nbus::text, nope, dbus FROM integrador ORDER BY nbus;
+$fn$;
+
+CREATE FUNCTION "dt_w$_$crebufweb"(e_nusr int, e_nope text) RETURNS TABLE (archi text) LANGUAGE sql AS $fn$
+  INSERT INTO buffer VALUES ('B_INT' || e_nope || '_' || e_nusr, e_nusr, e_nope) ON CONFLICT DO NOTHING;
+  INSERT INTO sesion (nusr, archi) VALUES (e_nusr, 'B_INT' || e_nope || '_' || e_nusr);
+  SELECT 'B_INT' || e_nope || '_' || e_nusr;
+$fn$;
+
+CREATE FUNCTION "dt_a$$_$srec"(e_sis int, e_mod int) RETURNS TABLE (valor text, texto text, sel text) LANGUAGE sql AS $fn$
+  SELECT valor, texto, sel FROM reconocedor ORDER BY valor;
+$fn$;
+
+CREATE FUNCTION "dt_w$_$$zscreen001"(e_nmod int, e_ntra int, e_nope text, clave text)
+RETURNS TABLE (gpo text, modelo text, brs text, styl text) LANGUAGE sql AS $fn$
+  SELECT gpo::text, modelo::text, brs::text, styl FROM grupo
+  WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope ORDER BY gpo;
+$fn$;
+
+CREATE FUNCTION "dt_w$_$$zscreen002"(e_nmod int, e_ntra int, e_nope text, e_gpo int)
+RETURNS TABLE (etiqueta text, nomb text, tama text, ncat text, ancho text, tr text, td text, html text, hbol text,
+  hbak text, hbgc text, hclr text, hlet text, htam text, hbst text, hval text, htol text, hlis text, graf text)
+LANGUAGE sql AS $fn$
+  SELECT etiqueta, nomb, tama::text, ncat::text, ancho::text, tr, td, html::text, hbol, hbak, hbgc, hclr, hlet, htam,
+    hbst, hval, htol, hlis, graf::text
+  FROM campo WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope AND gpo = e_gpo ORDER BY orden;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$f$body001"(e_nope text, clave text) RETURNS TABLE (body text) LANGUAGE sql AS $fn$
+  SELECT body FROM operacion WHERE nope = e_nope;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$iframe"(e_nope text, clave text) RETURNS TABLE (mod2 text, grep text, apli text) LANGUAGE sql AS $fn$
+  SELECT mod2, grep, apli FROM operacion WHERE nope = e_nope;
+$fn$;
+
+CREATE FUNCTION "dt_t$_t$nivelcatnam"(e_nope text, clave text) RETURNS TABLE (i text, linea text) LANGUAGE sql AS $fn$
+  SELECT s::text, 'ARR_CATNAM[' || s || ']=''' || coalesce(n.nomb, '') || ''';'
+  FROM generate_series(1, 3) s LEFT JOIN nivelcat n ON n.nope = e_nope AND n.i = s ORDER BY s;
+$fn$;
+
+CREATE FUNCTION "dt_t$_t$nivelcatval"(e_nope text, clave text) RETURNS TABLE (i text, linea text) LANGUAGE sql AS $fn$
+  SELECT s::text, 'ARR_CATVAL[' || s || ']=' || coalesce('document.form1.' || n.nomb || '.value', '''''') || ';'
+  FROM generate_series(1, 3) s LEFT JOIN nivelcat n ON n.nope = e_nope AND n.i = s ORDER BY s;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$filtrocatnam"(e_nope text, clave text) RETURNS TABLE (i text, linea text) LANGUAGE sql AS $fn$
+  SELECT * FROM "dt_t$_t$nivelcatnam"(e_nope, clave);
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$filtrocatval"(e_nope text, clave text) RETURNS TABLE (i text, linea text) LANGUAGE sql AS $fn$
+  SELECT * FROM "dt_t$_t$nivelcatval"(e_nope, clave);
+$fn$;
+
+CREATE FUNCTION "dt_t$_t$scns"(e_nmod int, e_ntra int, e_nope text, clave text) RETURNS TABLE (ncns text, texto text) LANGUAGE sql AS $fn$
+  SELECT ncns::text, texto FROM consulta WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope ORDER BY ncns;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$sta"(e_nmod int, e_ntra int, e_opearchi text, clave text)
+RETURNS TABLE (sta1 text, sta2 text, sta3 text) LANGUAGE sql AS $fn$
+  SELECT count(*)::text, count(*) FILTER (WHERE preparado)::text, count(*) FILTER (WHERE valido)::text
+  FROM registro WHERE archi = split_part(e_opearchi, '|', 2);
+$fn$;
+
+CREATE FUNCTION "dt_w$_$$zscreen012"(e_nmod int, e_ntra int, e_nope text, e_archi text, clave text)
+RETURNS TABLE (nren text) LANGUAGE sql AS $fn$
+  SELECT count(*)::text FROM registro WHERE archi = e_archi;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$errbuf"(e_archi text, clave text) RETURNS TABLE (hay text) LANGUAGE sql AS $fn$
+  SELECT CASE WHEN EXISTS (SELECT 1 FROM error WHERE archi = e_archi) THEN '1' ELSE '0' END;
+$fn$;
+
+-- devuelve a los campos el registro pendiente (el que no paso la validacion) para corregirlo
+CREATE FUNCTION "dt_w$_w$dat001"(e_nmod int, e_ntra int, e_nope text, e_archi text, clave text)
+RETURNS TABLE (orden text, a text, b text) LANGUAGE sql AS $fn$
+  SELECT v.orden::text, 'document.form1.' || v.nomb || CASE WHEN c.html = 8 THEN '.checked=' ELSE '.value=' END,
+    CASE WHEN c.html = 8 THEN lower(v.valor) || ';'
+      ELSE '''' || replace(replace(v.valor, '\', '\\'), '''', '\''') || ''';' END
+  FROM valor v JOIN registro r ON r.archi = v.archi AND r.nreg = v.nreg AND NOT r.valido
+    JOIN campo c ON c.nmod = e_nmod AND c.ntra = e_ntra AND c.nope = e_nope AND c.nomb = v.nomb
+  WHERE v.archi = e_archi AND c.html IN (1, 2, 3, 4, 5, 8, 10, 11) ORDER BY v.orden;
+$fn$;
