@@ -1,0 +1,51 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// a browser session on the running site (scripts/start): cookies, GETs and ASP.NET postbacks
+public class Sitio
+{
+    public static readonly string Base = Environment.GetEnvironmentVariable("QX_URL") ?? "http://127.0.0.1:8087/";
+    readonly HttpClient cliente = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
+    { BaseAddress = new Uri(Base), Timeout = TimeSpan.FromMinutes(3) };
+
+    public string Ultima { get; private set; } = "";
+    public string Pagina { get; private set; } = "";
+
+    public string Get(string url)
+    {
+        var r = cliente.GetAsync(url).Result;
+        Ultima = r.RequestMessage.RequestUri.AbsolutePath;
+        Pagina = r.Content.ReadAsStringAsync().Result;
+        Assert.DoesNotContain("exceptionMessage", Pagina);
+        return Pagina;
+    }
+
+    // envia el formulario de la pagina actual: sus campos ocultos, los dados y el control que lo envia
+    public string Postback(string url, string control, params (string, string)[] campos)
+    {
+        var datos = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(Pagina, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            datos[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        datos["__EVENTTARGET"] = control;
+        foreach (var (k, v) in campos) datos[k] = v;
+        var r = cliente.PostAsync(url, new FormUrlEncodedContent(datos)).Result;
+        Ultima = r.RequestMessage.RequestUri.AbsolutePath;
+        Pagina = r.Content.ReadAsStringAsync().Result;
+        Assert.DoesNotContain("exceptionMessage", Pagina);
+        return Pagina;
+    }
+
+    // entra como el usuario dado y llega a la pantalla de captura
+    public string Entra(string usuario)
+    {
+        Get("Default.aspx");
+        Postback("Default.aspx", "", ("txtnusr", usuario), ("btnentra", "Entrar"));
+        Assert.Contains("url=quarimex_web_men.aspx", Pagina);
+        return Get("w$/quarimex_web_men.aspx");
+    }
+
+    public static string Valor(string pagina, string id) =>
+        WebUtility.HtmlDecode(Regex.Match(pagina, "id=\"" + id + "\"[^>]*>([^<]*)<").Groups[1].Value);
+}
