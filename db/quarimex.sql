@@ -24,6 +24,7 @@ CREATE TABLE sesion (nusr int, archi text, inicio timestamp DEFAULT now());
 CREATE TABLE registro (archi text, nreg serial, xreg text, preparado boolean DEFAULT false, valido boolean DEFAULT false);
 CREATE TABLE valor (archi text, nreg int, orden int, nomb text, valor text);
 CREATE TABLE error (archi text, nreg int, nomb text, mensaje text);
+CREATE TABLE enviado (nope text, nusr int, xreg text, fecha timestamp DEFAULT now());
 CREATE TABLE consulta (nmod int, ntra int, nope text, ncns int, texto text, mod2 text, gcns text, apli text, tcns int, archivo text);
 
 CREATE FUNCTION "dt_w$_w$integra"(clave text) RETURNS TABLE (nbus text, nope text, dbus text) LANGUAGE sql AS $fn$
@@ -31,7 +32,7 @@ CREATE FUNCTION "dt_w$_w$integra"(clave text) RETURNS TABLE (nbus text, nope tex
 $fn$;
 
 CREATE FUNCTION "dt_w$_w$integra_s"(clave text) RETURNS TABLE (nbus text, nope text, dbus text) LANGUAGE sql AS $fn$
-  SELECT nbus::text, nope, dbus FROM integrador ORDER BY nbus;
+  SELECT nbus::text, nope, dbus FROM integrador ORDER BY integrador.nbus;
 $fn$;
 
 CREATE FUNCTION "dt_w$_$crebufweb"(e_nusr int, e_nope text) RETURNS TABLE (archi text) LANGUAGE sql AS $fn$
@@ -47,7 +48,7 @@ $fn$;
 CREATE FUNCTION "dt_w$_$$zscreen001"(e_nmod int, e_ntra int, e_nope text, clave text)
 RETURNS TABLE (gpo text, modelo text, brs text, styl text) LANGUAGE sql AS $fn$
   SELECT gpo::text, modelo::text, brs::text, styl FROM grupo
-  WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope ORDER BY gpo;
+  WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope ORDER BY grupo.gpo;
 $fn$;
 
 CREATE FUNCTION "dt_w$_$$zscreen002"(e_nmod int, e_ntra int, e_nope text, e_gpo int)
@@ -86,7 +87,7 @@ CREATE FUNCTION "dt_w$_w$filtrocatval"(e_nope text, clave text) RETURNS TABLE (i
 $fn$;
 
 CREATE FUNCTION "dt_t$_t$scns"(e_nmod int, e_ntra int, e_nope text, clave text) RETURNS TABLE (ncns text, texto text) LANGUAGE sql AS $fn$
-  SELECT ncns::text, texto FROM consulta WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope ORDER BY ncns;
+  SELECT ncns::text, texto FROM consulta WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope ORDER BY consulta.ncns;
 $fn$;
 
 CREATE FUNCTION "dt_w$_w$sta"(e_nmod int, e_ntra int, e_opearchi text, clave text)
@@ -113,4 +114,93 @@ RETURNS TABLE (orden text, a text, b text) LANGUAGE sql AS $fn$
   FROM valor v JOIN registro r ON r.archi = v.archi AND r.nreg = v.nreg AND NOT r.valido
     JOIN campo c ON c.nmod = e_nmod AND c.ntra = e_ntra AND c.nope = e_nope AND c.nomb = v.nomb
   WHERE v.archi = e_archi AND c.html IN (1, 2, 3, 4, 5, 8, 10, 11) ORDER BY v.orden;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$integra_x"(e_nint text, clave text) RETURNS TABLE (nbus text, nope text, dbus text) LANGUAGE sql AS $fn$
+  SELECT nbus::text, nope, dbus FROM integrador WHERE nope = e_nint;
+$fn$;
+
+CREATE FUNCTION "dt_a$$_$selrec"(e_valor text) RETURNS TABLE (prefijo text, subfijo text) LANGUAGE sql AS $fn$
+  SELECT prefijo, subfijo FROM reconocedor WHERE valor = e_valor;
+$fn$;
+
+CREATE FUNCTION "dt_a$$_$drop"(e_archi text) RETURNS TABLE (archi text) LANGUAGE sql AS $fn$
+  DELETE FROM error WHERE archi = e_archi;
+  DELETE FROM valor WHERE archi = e_archi;
+  DELETE FROM registro WHERE archi = e_archi;
+  DELETE FROM buffer WHERE archi = e_archi;
+  SELECT e_archi;
+$fn$;
+
+CREATE FUNCTION "dt_a$$_$dses"(e_nusr int) RETURNS TABLE (nusr text) LANGUAGE sql AS $fn$
+  DELETE FROM sesion WHERE nusr = e_nusr;
+  SELECT e_nusr::text;
+$fn$;
+
+-- los controles que forman un registro, en el orden del registro
+CREATE FUNCTION "dt_w$_$zscreen015"(e_nmod int, e_ntra int, e_nope text, clave text)
+RETURNS TABLE (orden text, nomb text, html text, tatr text) LANGUAGE sql AS $fn$
+  SELECT orden::text, nomb, html::text, CASE WHEN texto THEN 'S' ELSE 'N' END FROM campo
+  WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope AND html IN (1, 2, 3, 4, 5, 8, 9, 10, 11) ORDER BY campo.orden;
+$fn$;
+
+-- agrega el registro al buffer; el registro que no paso la validacion se reemplaza por su correccion
+CREATE FUNCTION "dt_w$_w$ii"(e_nusr int, e_nmod int, e_ntra int, e_ntop int, e_opearchi text, e_xreg text, clave text)
+RETURNS TABLE (nreg text) LANGUAGE sql AS $fn$
+  DELETE FROM error WHERE archi = split_part(e_opearchi, '|', 2);
+  DELETE FROM valor v USING registro r WHERE r.archi = v.archi AND r.nreg = v.nreg AND NOT r.valido
+    AND r.archi = split_part(e_opearchi, '|', 2);
+  DELETE FROM registro WHERE archi = split_part(e_opearchi, '|', 2) AND NOT valido;
+  INSERT INTO registro (archi, xreg) VALUES (split_part(e_opearchi, '|', 2), e_xreg) RETURNING nreg::text;
+$fn$;
+
+-- prepara: separa cada registro en sus campos, en el orden de zscreen015
+CREATE FUNCTION "dt_w$_w$ppp"(e_nmod int, e_ntra int, e_opearchi text, e_nusr int, clave text)
+RETURNS TABLE (preparados text) LANGUAGE sql AS $fn$
+  INSERT INTO valor (archi, nreg, orden, nomb, valor)
+  SELECT r.archi, r.nreg, c.orden::int, c.nomb, replace(regexp_replace(p.valor, '^¯(.*)¯$', '\1'), '¶', ',')
+  FROM registro r
+    CROSS JOIN LATERAL unnest(string_to_array(regexp_replace(r.xreg, '^ ', ''), ',')) WITH ORDINALITY p(valor, n)
+    JOIN (SELECT orden, nomb, row_number() OVER (ORDER BY orden::int) AS n FROM "dt_w$_$zscreen015"(e_nmod, e_ntra,
+      split_part(e_opearchi, '|', 1), clave)) c ON c.n = p.n
+  WHERE r.archi = split_part(e_opearchi, '|', 2) AND NOT r.preparado;
+  UPDATE registro SET preparado = true WHERE archi = split_part(e_opearchi, '|', 2) AND NOT preparado;
+  SELECT count(*)::text FROM registro WHERE archi = split_part(e_opearchi, '|', 2) AND preparado;
+$fn$;
+
+-- valida los registros preparados: campo requerido no vacio, ningun valor mas largo que su maximo
+CREATE FUNCTION "dt_w$_w$vvv"(e_nmod int, e_ntra int, e_opearchi text, clave text)
+RETURNS TABLE (validos text) LANGUAGE sql AS $fn$
+  INSERT INTO error (archi, nreg, nomb, mensaje)
+  SELECT v.archi, v.nreg, v.nomb, CASE WHEN c.requerido AND v.valor = '' THEN 'Campo requerido'
+      ELSE 'Excede la longitud maxima (' || c.tama || ')' END
+  FROM valor v JOIN registro r ON r.archi = v.archi AND r.nreg = v.nreg AND r.preparado AND NOT r.valido
+    JOIN campo c ON c.nmod = e_nmod AND c.ntra = e_ntra AND c.nope = split_part(e_opearchi, '|', 1) AND c.nomb = v.nomb
+  WHERE v.archi = split_part(e_opearchi, '|', 2)
+    AND ((c.requerido AND v.valor = '') OR (c.tama > 0 AND length(v.valor) > c.tama))
+  ORDER BY v.nreg, v.orden;
+  UPDATE registro r SET valido = true WHERE archi = split_part(e_opearchi, '|', 2) AND preparado AND NOT valido
+    AND NOT EXISTS (SELECT 1 FROM error e WHERE e.archi = r.archi AND e.nreg = r.nreg);
+  SELECT count(*)::text FROM registro WHERE archi = split_part(e_opearchi, '|', 2) AND valido;
+$fn$;
+
+-- envia: pasa los registros validos del buffer a los enviados de la operacion
+CREATE FUNCTION "dt_w$_w$web"(e_nmod int, e_ntra int, e_opearchi text, e_nusr int, clave text)
+RETURNS TABLE (mensaje text) LANGUAGE sql AS $fn$
+  DELETE FROM valor v USING registro r WHERE r.archi = v.archi AND r.nreg = v.nreg AND r.valido
+    AND r.archi = split_part(e_opearchi, '|', 2);
+  WITH enviados AS (
+    DELETE FROM registro WHERE archi = split_part(e_opearchi, '|', 2) AND valido RETURNING xreg
+  ), guardados AS (
+    INSERT INTO enviado (nope, nusr, xreg) SELECT split_part(e_opearchi, '|', 1), e_nusr, xreg FROM enviados RETURNING 1
+  )
+  SELECT 'Registros enviados: ' || count(*) FROM guardados;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$errbufsel"(e_archi text, clave text) RETURNS TABLE (n text, linea text) LANGUAGE sql AS $fn$
+  SELECT (row_number() OVER ())::text, '::' || nomb || ':' || mensaje || ',' FROM error WHERE archi = e_archi;
+$fn$;
+
+CREATE FUNCTION "dt_w$_w$bodyerr"(e_nope text, clave text) RETURNS TABLE (body text) LANGUAGE sql AS $fn$
+  SELECT bodyerr FROM operacion WHERE nope = e_nope;
 $fn$;

@@ -46,3 +46,13 @@ UPDATE campo SET hbgc = 'LightYellow', hclr = 'Navy', hlet = 'Arial', htam = 'Sm
   htol = 'Clave del registro', td = ' align=''left''', tr = ' valign=''top''' WHERE nomb = 'txt_clave';
 
 INSERT INTO nivelcat VALUES ('F107', 1, 'txt_edo');
+
+-- F108: a small screen of its own
+INSERT INTO grupo VALUES (1, 1, 'F108', 1, 3, 0, ''), (1, 1, 'F108', 2, 7, 0, '');
+INSERT INTO campo (nmod, ntra, nope, gpo, orden, etiqueta, nomb, tama, ncat, ancho, html, requerido, texto) VALUES
+  (1, 1, 'F108', 1, 1, 'Referencia', 'txt_ref', 10, 0, 100, 1, true, true),
+  (1, 1, 'F108', 1, 2, 'Monto', 'txt_monto', 8, 0, 80, 1, false, false),
+  (1, 1, 'F108', 2, 3, 'Enviar', 'lnk_envia', 0, 0, 0, 15, false, true),
+  (1, 1, 'F108', 2, 4, 'Salir', 'lnk_sale', 0, 0, 0, 16, false, true),
+  (1, 1, 'F108', 2, 5, 'Reconocedor', 'ddl_recon', 0, 0, 0, 17, false, true),
+  (1, 1, 'F108', 2, 6, 'Integrador', 'ddl_integra', 0, 0, 0, 18, false, true);

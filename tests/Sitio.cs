@@ -18,8 +18,7 @@ public class Sitio
         var r = cliente.GetAsync(url).Result;
         Ultima = r.RequestMessage.RequestUri.AbsolutePath;
         Pagina = r.Content.ReadAsStringAsync().Result;
-        Assert.DoesNotContain("exceptionMessage", Pagina);
-        return Pagina;
+        return SinError();
     }
 
     // envia el formulario de la pagina actual: sus campos ocultos, los dados y el control que lo envia
@@ -33,7 +32,13 @@ public class Sitio
         var r = cliente.PostAsync(url, new FormUrlEncodedContent(datos)).Result;
         Ultima = r.RequestMessage.RequestUri.AbsolutePath;
         Pagina = r.Content.ReadAsStringAsync().Result;
-        Assert.DoesNotContain("exceptionMessage", Pagina);
+        return SinError();
+    }
+
+    string SinError()
+    {
+        var error = Regex.Match(Pagina, "exceptionMessage\">([^<]*)");
+        Assert.False(error.Success, Ultima + ": " + error.Groups[1].Value);
         return Pagina;
     }
 

@@ -1,4 +1,5 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="menu.aspx.cs" Inherits="w__menu" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="menu.aspx.cs" Inherits="w__menu" EnableEventValidation="false" %>
+<%-- Mono's RadioButton validates the missing value of an unchecked radio and refuses every postback: no event validation on the screens that draw radios --%>
 <html>
 <head>
 <title>quarimex web</title>

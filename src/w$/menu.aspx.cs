@@ -897,7 +897,7 @@ using System.Web.UI.WebControls.WebParts;
 		protected void lnkmenu_Click(object sender, EventArgs e)
 		{
 			Session["SG_mens"]="";
-			W3_SQLString("quarimex2013..dt_a$$_$drop '"+LX_archi+"';");
+			W3_SQLString("quarimex$2013..dt_a$$_$drop '"+LX_archi+"';");
 			Response.Redirect("quarimex_tra_k_reg.htm");
 		}
 		protected void lnkcanc_Click(object sender, EventArgs e)

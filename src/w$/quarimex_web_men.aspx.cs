@@ -1163,7 +1163,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     protected void lnkmenu_Click(object sender, EventArgs e)
     {
         Session["SG_mens"] = "";
-        W3_SQLString("quarimex2013..dt_a$$_$drop '" + fn_Sql(LX_archi) + "';");
+        W3_SQLString("quarimex$2013..dt_a$$_$drop '" + fn_Sql(LX_archi) + "';");
         SG_nusr = String.Format("{0}", Session["SG_nusr"]);
         W3_SQLString("quarimex$2013..dt_a$$_$dses " + SG_nusr);
         Response.Redirect("../quarimex_k_inisal.htm");
