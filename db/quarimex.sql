@@ -24,6 +24,9 @@ CREATE TABLE sesion (nusr int, archi text, inicio timestamp DEFAULT now());
 CREATE TABLE registro (archi text, nreg serial, xreg text, preparado boolean DEFAULT false, valido boolean DEFAULT false);
 CREATE TABLE valor (archi text, nreg int, orden int, nomb text, valor text);
 CREATE TABLE error (archi text, nreg int, nomb text, mensaje text);
+-- catalogos; padre es el campo de la pantalla del que depende el catalogo
+CREATE TABLE catalogo (ncat int PRIMARY KEY, nombre text, padre text);
+CREATE TABLE catalogo_item (ncat int, llave text, descripcion text, padre text);
 CREATE TABLE enviado (nope text, nusr int, xreg text, fecha timestamp DEFAULT now());
 CREATE TABLE consulta (nmod int, ntra int, nope text, ncns int, texto text, mod2 text, gcns text, apli text, tcns int, archivo text);
 
@@ -203,4 +206,29 @@ $fn$;
 
 CREATE FUNCTION "dt_w$_w$bodyerr"(e_nope text, clave text) RETURNS TABLE (body text) LANGUAGE sql AS $fn$
   SELECT bodyerr FROM operacion WHERE nope = e_nope;
+$fn$;
+
+CREATE FUNCTION "dt_e$$_$cat_sel_cat"(e_ncat text, e_clave text) RETURNS TABLE (nombre text) LANGUAGE sql AS $fn$
+  SELECT nombre FROM catalogo WHERE ncat = e_ncat::int;
+$fn$;
+
+-- los elementos del catalogo que tienen e_busc en su clave o descripcion; el catalogo que depende de un campo
+-- guarda solo los del valor que e_xnam / e_xval (separados por []) dan para ese campo
+CREATE FUNCTION "dt_e$$_$cat_filtro"(e_ncat text, e_busc text, e_xnam text, e_xval text)
+RETURNS TABLE (llave text, descripcion text) LANGUAGE sql AS $fn$
+  SELECT i.llave, i.descripcion FROM catalogo_item i JOIN catalogo c ON c.ncat = i.ncat
+  WHERE i.ncat = e_ncat::int AND (i.llave ILIKE '%' || e_busc || '%' OR i.descripcion ILIKE '%' || e_busc || '%')
+    AND (c.padre IS NULL OR i.padre = (string_to_array(e_xval, '[]'))[array_position(string_to_array(e_xnam, '[]'), c.padre)]);
+$fn$;
+
+CREATE FUNCTION "dt_e$$_$cat_sel"(e_ncat text, e_busc text, e_npag text, e_rxp text, e_xcont text, e_xnam text,
+  e_xval text, e_clave text) RETURNS TABLE (llave text, descripcion text) LANGUAGE sql AS $fn$
+  SELECT f.llave, f.descripcion FROM "dt_e$$_$cat_filtro"(e_ncat, e_busc, e_xnam, e_xval) f ORDER BY f.llave
+  OFFSET (e_npag::int - 1) * coalesce(nullif(e_rxp, ''), '10')::int LIMIT coalesce(nullif(e_rxp, ''), '10')::int;
+$fn$;
+
+CREATE FUNCTION "dt_e$$_$cat_sel_max"(e_ncat text, e_busc text, e_rxp text, e_xcont text, e_xnam text, e_xval text,
+  e_clave text) RETURNS TABLE (paginas text) LANGUAGE sql AS $fn$
+  SELECT greatest(1, ceil(count(*) / coalesce(nullif(e_rxp, ''), '10')::numeric))::text
+  FROM "dt_e$$_$cat_filtro"(e_ncat, e_busc, e_xnam, e_xval);
 $fn$;

@@ -56,3 +56,9 @@ INSERT INTO campo (nmod, ntra, nope, gpo, orden, etiqueta, nomb, tama, ncat, anc
   (1, 1, 'F108', 2, 4, 'Salir', 'lnk_sale', 0, 0, 0, 16, false, true),
   (1, 1, 'F108', 2, 5, 'Reconocedor', 'ddl_recon', 0, 0, 0, 17, false, true),
   (1, 1, 'F108', 2, 6, 'Integrador', 'ddl_integra', 0, 0, 0, 18, false, true);
+
+-- catalogs: 1 has 30 items, 3 depends on the field txt_edo (catalog 2)
+INSERT INTO catalogo VALUES (1, 'Clientes', NULL), (2, 'Estados', NULL), (3, 'Ciudades', 'txt_edo');
+INSERT INTO catalogo_item SELECT 1, 'C' || lpad(n::text, 3, '0'), 'Cliente ' || n, NULL FROM generate_series(1, 30) n;
+INSERT INTO catalogo_item VALUES (2, 'JAL', 'Jalisco', NULL), (2, 'NL', 'Nuevo Leon', NULL), (2, 'YUC', 'Yucatan', NULL),
+  (3, 'GDL', 'Guadalajara', 'JAL'), (3, 'ZAP', 'Zapopan', 'JAL'), (3, 'MTY', 'Monterrey', 'NL'), (3, 'MER', 'Merida', 'YUC');

@@ -5,7 +5,10 @@
 </head>
 <body>
 <form id="form1" runat="server">
+<%-- Mono's Calendar leaves out the ondblclick that the code-behind adds to it: the div around it carries it --%>
+<div ondblclick="fn_funfech();">
 <asp:Calendar ID="Calfech" runat="server" OnSelectionChanged="Calfech_SelectionChanged" />
+</div>
 <asp:Label ID="Label1" runat="server" />
 </form>
 </body>
