@@ -232,3 +232,13 @@ CREATE FUNCTION "dt_e$$_$cat_sel_max"(e_ncat text, e_busc text, e_rxp text, e_xc
   SELECT greatest(1, ceil(count(*) / coalesce(nullif(e_rxp, ''), '10')::numeric))::text
   FROM "dt_e$$_$cat_filtro"(e_ncat, e_busc, e_xnam, e_xval);
 $fn$;
+
+CREATE FUNCTION "dt_w$_w$vecbot"(e_nmod int, e_ntra int, e_nope text, clave text) RETURNS TABLE (vecbot text) LANGUAGE sql AS $fn$
+  SELECT vecbot FROM operacion WHERE nope = e_nope;
+$fn$;
+
+CREATE FUNCTION "dt_t$_t$scns_x"(e_nmod int, e_ntra int, e_nope text, e_ncns int, clave text)
+RETURNS TABLE (mod2 text, gcns text, apli text, tcns text, archivo text) LANGUAGE sql AS $fn$
+  SELECT mod2, gcns, apli, tcns::text, archivo FROM consulta
+  WHERE nmod = e_nmod AND ntra = e_ntra AND nope = e_nope AND ncns = e_ncns;
+$fn$;

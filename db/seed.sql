@@ -62,3 +62,9 @@ INSERT INTO catalogo VALUES (1, 'Clientes', NULL), (2, 'Estados', NULL), (3, 'Ci
 INSERT INTO catalogo_item SELECT 1, 'C' || lpad(n::text, 3, '0'), 'Cliente ' || n, NULL FROM generate_series(1, 30) n;
 INSERT INTO catalogo_item VALUES (2, 'JAL', 'Jalisco', NULL), (2, 'NL', 'Nuevo Leon', NULL), (2, 'YUC', 'Yucatan', NULL),
   (3, 'GDL', 'Guadalajara', 'JAL'), (3, 'ZAP', 'Zapopan', 'JAL'), (3, 'MTY', 'Monterrey', 'NL'), (3, 'MER', 'Merida', 'YUC');
+
+-- F107's consultations, one of each kind (1 consultation page, 2 a file, 3 a video)
+INSERT INTO consulta VALUES
+  (1, 1, 'F107', 1, 'Consulta del buffer', '1', 'G1', 'F107', 1, ''),
+  (1, 1, 'F107', 2, 'Instructivo de captura', '1', 'G2', 'F107', 2, 'quarimex_web_apl.aspx'),
+  (1, 1, 'F107', 3, 'Video de ayuda', '1', 'G3', 'F107', 3, 'ayuda_F107.avi');

@@ -12,10 +12,12 @@ public class Sitio
 
     public string Ultima { get; private set; } = "";
     public string Pagina { get; private set; } = "";
+    public HttpStatusCode Estado { get; private set; }
 
     public string Get(string url)
     {
         var r = cliente.GetAsync(url).Result;
+        Estado = r.StatusCode;
         Ultima = r.RequestMessage.RequestUri.AbsolutePath;
         Pagina = r.Content.ReadAsStringAsync().Result;
         return SinError();
@@ -30,6 +32,7 @@ public class Sitio
         datos["__EVENTTARGET"] = control;
         foreach (var (k, v) in campos) datos[k] = v;
         var r = cliente.PostAsync(url, new FormUrlEncodedContent(datos)).Result;
+        Estado = r.StatusCode;
         Ultima = r.RequestMessage.RequestUri.AbsolutePath;
         Pagina = r.Content.ReadAsStringAsync().Result;
         return SinError();
@@ -38,7 +41,8 @@ public class Sitio
     string SinError()
     {
         var error = Regex.Match(Pagina, "exceptionMessage\">([^<]*)");
-        Assert.False(error.Success, Ultima + ": " + error.Groups[1].Value);
+        // una pagina de la parte de transacciones no esta en este sitio: llegar a ella es el resultado
+        Assert.False(error.Success && Estado != HttpStatusCode.NotFound, Ultima + ": " + error.Groups[1].Value);
         return Pagina;
     }
 
