@@ -53,7 +53,10 @@ static class Program
                 {
                     case 0x12: Envia(PreLogin()); break;
                     case 0x10: Envia(Login(datos)); break;
-                    case 0x01: Envia(Ejecuta(Traduce(Encoding.Unicode.GetString(datos, SaltaEncabezados(datos), datos.Length - SaltaEncabezados(datos))))); break;
+                    case 0x01:
+                        int inicio = SaltaEncabezados(datos);
+                        Envia(Ejecuta(Traduce(Encoding.Unicode.GetString(datos, inicio, datos.Length - inicio))));
+                        break;
                     case 0x03: Envia(Ejecuta(Rpc(datos))); break;
                     case 0x06: var w = new MemoryStream(); Done(w, 0x20, 0); Envia(w.ToArray()); break;
                     default: Envia(Error("TDS message type " + tipo + " is not supported")); break;
