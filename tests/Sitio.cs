@@ -14,14 +14,7 @@ public class Sitio
     public string Pagina { get; private set; } = "";
     public HttpStatusCode Estado { get; private set; }
 
-    public string Get(string url)
-    {
-        var r = cliente.GetAsync(url).Result;
-        Estado = r.StatusCode;
-        Ultima = r.RequestMessage.RequestUri.AbsolutePath;
-        Pagina = r.Content.ReadAsStringAsync().Result;
-        return SinError();
-    }
+    public string Get(string url) => Lee(cliente.GetAsync(url).Result);
 
     // envia el formulario de la pagina actual: sus campos ocultos, los dados y el control que lo envia
     public string Postback(string url, string control, params (string, string)[] campos)
@@ -31,15 +24,15 @@ public class Sitio
             datos[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         datos["__EVENTTARGET"] = control;
         foreach (var (k, v) in campos) datos[k] = v;
-        var r = cliente.PostAsync(url, new FormUrlEncodedContent(datos)).Result;
+        return Lee(cliente.PostAsync(url, new FormUrlEncodedContent(datos)).Result);
+    }
+
+    // guarda la respuesta; una pagina de error de ASP.NET hace fallar la prueba
+    string Lee(HttpResponseMessage r)
+    {
         Estado = r.StatusCode;
         Ultima = r.RequestMessage.RequestUri.AbsolutePath;
         Pagina = r.Content.ReadAsStringAsync().Result;
-        return SinError();
-    }
-
-    string SinError()
-    {
         var error = Regex.Match(Pagina, "exceptionMessage\">([^<]*)");
         // una pagina de la parte de transacciones no esta en este sitio: llegar a ella es el resultado
         Assert.False(error.Success && Estado != HttpStatusCode.NotFound, Ultima + ": " + error.Groups[1].Value);
