@@ -17,6 +17,10 @@ public class EnvioTests
         var men = Envia(sitio, ("txt_clave", "K11"), ("txt_nombre", "Perez"));
         Assert.Equal("Registros enviados: 1", Sitio.Valor(men, "lblemp"));
         Assert.DoesNotContain("fn_Debuger();", men);
+
+        // un campo sin control en la pagina no se lleva los datos ya leidos: la clave vacia se detiene
+        Sitio.ConCampoSinControl(() =>
+            Assert.Equal("Necesitas Corregir? ", Sitio.Valor(Envia(sitio, ("txt_clave", ""), ("txt_nombre", "Perez")), "lblemp")));
     }
 
     [Fact]

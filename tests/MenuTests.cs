@@ -1,5 +1,3 @@
-using System.Diagnostics;
-
 public class MenuTests
 {
     const string Menu = "w$/menu.aspx";
@@ -13,12 +11,7 @@ public class MenuTests
             sql += "SELECT * FROM \"dt_w$_w$ii\"(3,1,1,1,'F107|B_INTF107_3','" + xreg + "','c');" +
                 "SELECT * FROM \"dt_w$_w$ppp\"(1,1,'F107|B_INTF107_3',3,'c');" +
                 (validar ? "SELECT * FROM \"dt_w$_w$vvv\"(1,1,'F107|B_INTF107_3','c');" : "");
-        var psql = new ProcessStartInfo("psql", new[] { "-h", "127.0.0.1", "-U", "quarimex", "-d", "quarimex$2013", "-qAt", "-v", "ON_ERROR_STOP=1", "-c", sql })
-        { RedirectStandardOutput = true, Environment = { ["PGPASSWORD"] = "quarimex" } };
-        using var proceso = Process.Start(psql);
-        proceso.StandardOutput.ReadToEnd();
-        proceso.WaitForExit();
-        Assert.Equal(0, proceso.ExitCode);
+        Sitio.Sql(sql);
     }
 
     static Sitio Abre()
@@ -48,6 +41,14 @@ public class MenuTests
         var sitio = Abre();
         var menu = sitio.Postback(Menu, "lnkagre", ("txt_clave", "K,1"), ("txt_nombre", "Ana"));
         Assert.StartsWith(" ¯K¶1¯,¯¯,¯Ana¯,,", Sitio.Valor(menu, "lblemp"));
+
+        // el campo sin control en la pagina vale 0 y no borra lo ya leido
+        Sitio.ConCampoSinControl(() =>
+        {
+            var registro = Sitio.Valor(sitio.Postback(Menu, "lnkagre", ("txt_clave", "K1"), ("txt_nombre", "Ana")), "lblemp");
+            Assert.StartsWith(" ¯K1¯,¯¯,¯Ana¯,,", registro);
+            Assert.EndsWith(",¯0¯,", registro);
+        });
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Net;
 using System.Text.RegularExpressions;
 
@@ -46,6 +47,25 @@ public class Sitio
         Postback("Default.aspx", "", ("txtnusr", usuario), ("btnentra", "Entrar"));
         Assert.Contains("url=quarimex_web_men.aspx", Pagina);
         return Get("w$/quarimex_web_men.aspx");
+    }
+
+    // corre sql en la base de datos, como la parte del sistema que no esta en este sitio
+    public static void Sql(string sql)
+    {
+        var psql = new ProcessStartInfo("psql", new[] { "-h", "127.0.0.1", "-U", "quarimex", "-d", "quarimex$2013", "-qAt", "-v", "ON_ERROR_STOP=1", "-c", sql })
+        { RedirectStandardOutput = true, Environment = { ["PGPASSWORD"] = "quarimex" } };
+        using var proceso = Process.Start(psql);
+        proceso.StandardOutput.ReadToEnd();
+        proceso.WaitForExit();
+        Assert.Equal(0, proceso.ExitCode);
+    }
+
+    // F107 con un campo configurado en un grupo que la pantalla no dibuja: su control no esta en la pagina
+    public static void ConCampoSinControl(Action prueba)
+    {
+        Sql("INSERT INTO campo (nmod, ntra, nope, gpo, orden, etiqueta, nomb, tama, ncat, ancho, html) VALUES (1, 1, 'F107', 9, 25, 'Sucursal', 'txt_sucursal', 5, 0, 60, 1)");
+        try { prueba(); }
+        finally { Sql("DELETE FROM campo WHERE nomb = 'txt_sucursal'"); }
     }
 
     public static string Valor(string pagina, string id) =>

@@ -1039,7 +1039,7 @@ using System.Web.UI.WebControls.WebParts;
 			}//if (miControl != null)
 			else
 			{
-				LX_registro="0";
+				LX_texto="0";
 			}
 			//		
 			if (TATR.Equals("S"))

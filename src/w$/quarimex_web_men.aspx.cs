@@ -1302,7 +1302,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         }
         else 
         {
-            LX_registro = "0";
+            VALOR = "0";
         }
         if (TATR.Equals("S"))
         {
