@@ -1079,7 +1079,7 @@ using System.Web.UI.WebControls.WebParts;
 		private SqlConnection G_ConectaBD = new SqlConnection(ConfigurationManager.AppSettings["G_DatosBD"]);
 		private DataSet L_dataset = new DataSet();
 		private DataSet W_dataset = new DataSet();
-		private String G_Clave="'__CLAVE_PLACEHOLDER__'";
+		private String G_Clave="'"+ConfigurationManager.AppSettings["G_ClaveMenu"]+"'";
 		private String [] G_Ren=new String[10];
 		private String [] G_Col=new String[20];
 		private String G_err="";

@@ -13,7 +13,7 @@ using System.Data.SqlClient;
 public partial class w__quarimex_web_cat : System.Web.UI.Page {
 
     SqlConnection G_ConectaBD = new SqlConnection(ConfigurationManager.AppSettings["G_DatosBD"]);
-    string G_Clave = "CLAVE_PLACEHOLDER";
+    string G_Clave = ConfigurationManager.AppSettings["G_Clave"];
     string G_nombre = "";
     string[] G_Col = new string[10];
     string X_npag = "";

@@ -12,7 +12,7 @@ public partial class w__quarimex_web_K_inisel : System.Web.UI.Page
 {
     private SqlConnection G_ConectaBD = new SqlConnection(ConfigurationManager.AppSettings["G_DatosBD"]);
 //  declaro la variable con la que hare el split
-    private string G_Clave = "'_#*D//I//O//S*#_'";
+    private string G_Clave = S0_Texto(ConfigurationManager.AppSettings["G_ClaveBuffer"]);
     private string G_String, G_Columnas;
     private string[] G_Col = new String[10];
 

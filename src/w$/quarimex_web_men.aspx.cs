@@ -14,7 +14,7 @@ using System.Data.SqlClient;
 public partial class w__quarimex_web_men : System.Web.UI.Page
 {
     SqlConnection G_ConectaBD = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["G_DatosBD"]);
-    string G_Clave = "'CLAVE_PLACEHOLDER'";
+    string G_Clave = "'" + System.Configuration.ConfigurationManager.AppSettings["G_Clave"] + "'";
     public String [] G_script = new String[10];
     DataSet L_dataset = new DataSet();
     DataSet W_dataset = new DataSet();

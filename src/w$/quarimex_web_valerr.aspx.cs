@@ -13,7 +13,7 @@ public partial class w__quarimex_web_valerr : System.Web.UI.Page
 {
     private SqlConnection G_ConectaBD = new SqlConnection(ConfigurationManager.AppSettings["G_DatosBD"]);
     //  declaro la variable con la que hare el split
-    private string G_Clave = "'_#*D//I//O//S*#_'";
+    private string G_Clave = S0_Texto(ConfigurationManager.AppSettings["G_ClaveBuffer"]);
     public string[] G_script = new String[10];
     //  matriz con renglones
     private string[] G_Ren = new String[10];
