@@ -1105,7 +1105,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         Session["SG_mens"] = "";
         lblemp.Text = "";
         B0_LeeColDatos("quarimex$2013..dt_w$_$zscreen015 " + LX_nmod + "," + LX_ntra + ",'" + fn_Sql(LX_nope) + "'," + G_Clave);       
-        Label1.Text = "quarimex$2013..dt_w$_$zscreen015 " + LX_nmod + "," + LX_ntra + ",'" + LX_nope + "'," + G_Clave;
+        Label1.Text = "quarimex$2013..dt_w$_$zscreen015 " + LX_nmod + "," + LX_ntra + ",'" + LX_nope + "'";
         Session["SG_xreg"] = LX_registro;
         lblemp.Text = LX_registro;
     }
@@ -1192,7 +1192,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         Session["SG_mens"] = "";
         lblemp.Text = "";
         B0_LeeColDatos("quarimex$2013..dt_w$_$zscreen015 " + LX_nmod + "," + LX_ntra + ",'" + fn_Sql(LX_nope) + "'," + G_Clave);
-        Label1.Text = "quarimex$2013..dt_w$_$zscreen015 " + LX_nmod + "," + LX_ntra + ",'" + LX_nope + "'," + G_Clave;
+        Label1.Text = "quarimex$2013..dt_w$_$zscreen015 " + LX_nmod + "," + LX_ntra + ",'" + LX_nope + "'";
         Session["SG_xreg"] = LX_registro;
         lblemp.Text = LX_registro;
         
