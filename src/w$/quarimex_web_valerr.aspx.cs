@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using System.Web.UI.WebControls;
 
 public partial class w__quarimex_web_valerr : System.Web.UI.Page
 {
@@ -164,9 +163,9 @@ public partial class w__quarimex_web_valerr : System.Web.UI.Page
     // ######## ESCRIBO AL HTML MODIFICANDOLO EN EL ASPX
     protected void R1_EscHtml(string Linea)
     {
-        Literal LheadCSS = new Literal();
-        LheadCSS.Text = Linea;
-        phoent.Controls.Add(LheadCSS);
+        Literal literal = new Literal();
+        literal.Text = Linea;
+        phoent.Controls.Add(literal);
     }
 
     // texto entre comillas para la instruccion SQL
