@@ -175,7 +175,7 @@ static class Program
                 p += 1 + d[p] * 2 + 1;
                 byte tipo = d[p++];
                 if (tipo != 0xE7 && tipo != 0xEF) return null;
-                p += 2 + 5;
+                p += 2 + Collation.Length;
                 int n = BitConverter.ToUInt16(d, p); p += 2;
                 valores.Add(n == 0xFFFF ? null : Encoding.Unicode.GetString(d, p, n));
                 if (n != 0xFFFF) p += n;
