@@ -1,5 +1,5 @@
--- quarimex$2013 in PostgreSQL: the tables and one function per stored procedure the pages call
--- (contracts in ../shared/procedures.md). Function bodies go between $fn$: $$, $_$ and $f$ would open quotes.
+-- quarimex$2013 in PostgreSQL: the tables and one function per stored procedure the pages call.
+-- Function bodies go between $fn$: $$, $_$ and $f$ would open quotes.
 SET client_min_messages = warning;
 DROP SCHEMA IF EXISTS "quarimex$2013" CASCADE;
 CREATE SCHEMA "quarimex$2013";

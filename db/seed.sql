@@ -1,4 +1,4 @@
--- seed data: the plainest definitions that let every job run
+-- seed data: the plainest definitions that let every page run
 SET search_path = "quarimex$2013";
 
 INSERT INTO integrador VALUES (1, 'F107', 'Captura F107', true), (2, 'F108', 'Captura F108', false);
