@@ -48,6 +48,17 @@ public class PopupTests
     }
 
     [Fact]
+    public void UnErrorDeLaBaseAlLeerElCatalogoSeMuestraEnLaPaginaYLaSiguienteBusquedaFunciona()
+    {
+        var sitio = new Sitio();
+        sitio.Get(Clientes);
+        var cat = sitio.Postback(Clientes, "", ("txtrxp", "x"), ("imgbusc.x", "1"), ("imgbusc.y", "1"));
+        Assert.StartsWith("Error: en ", Pagina(cat));
+        Assert.DoesNotContain("<option", cat);
+        Assert.Equal("Pagina 1 de 3", Pagina(sitio.Postback(Clientes, "", ("txtrxp", "10"), ("imgbusc.x", "1"), ("imgbusc.y", "1"))));
+    }
+
+    [Fact]
     public void ElCatalogoDependienteListaSoloLosDelValorDelOtroCampo()
     {
         var cat = new Sitio().Get("w$/quarimex_web_cat.aspx?e_ncat=3&e_napl=txt_ciudad&e_xcont=&e_xnam=txt_edo%5B%5D%5B%5D&e_xval=NL%5B%5D%5B%5D");

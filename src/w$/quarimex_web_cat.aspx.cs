@@ -26,6 +26,7 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
     string L_xval = "";
     public string[] G_scrip = new string[10];
     string G_Columnas;
+    string G_err = "";
 
     protected void Page_Init(object sender, EventArgs e)
     {
@@ -78,6 +79,15 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
             X0_LisCata("quarimex$2013..dt_e$$_$cat_sel", L_ncat, txtbusc.Text, ViewState["SV_npag"], txtrxp.Text, L_xcont, L_xnam, L_xval, G_Clave);
             X0_CataMax("quarimex$2013..dt_e$$_$cat_sel_max", L_ncat, txtbusc.Text, txtrxp.Text, L_xcont, L_xnam, L_xval, G_Clave);
             lbltem.Text = "Pagina " + ViewState["SV_npag"] + " de " + X_maxp;
+        }
+    }
+
+    // el error de la base se muestra en lbltem despues de que los eventos escriben la pagina
+    protected void Page_PreRender(object sender, EventArgs e)
+    {
+        if (G_err.Length > 0)
+        {
+            lbltem.Text = G_err;
         }
     }
 
@@ -152,9 +162,9 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
         liscata.Items.Clear();
         SqlCommand comando = X2_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader LectorSQL = comando.ExecuteReader();
         try
         {
+            SqlDataReader LectorSQL = comando.ExecuteReader();
             while (LectorSQL.Read())
             {
                 ListItem g_item = new ListItem();
@@ -167,7 +177,7 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
         }
         catch (SqlException)
         {
-            lbltem.Text = "Error: en el reconocedor";
+            G_err = "Error: en el reconocedor";
         }
         finally
         {
@@ -179,9 +189,9 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
     {
         SqlCommand comando = X2_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader LectorSQL = comando.ExecuteReader();
         try
         {
+            SqlDataReader LectorSQL = comando.ExecuteReader();
             while (LectorSQL.Read())
             {
                 G_Columnas = string.Format("{0}ç", LectorSQL[0]);
@@ -191,7 +201,7 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
         }
         catch (SqlException)
         {
-            lbltem.Text = "Error: en la lectura";
+            G_err = "Error: en la lectura";
         }
         finally
         {
@@ -203,9 +213,9 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
     {
         SqlCommand comando = X2_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader LectorSQL = comando.ExecuteReader();
         try
         {
+            SqlDataReader LectorSQL = comando.ExecuteReader();
             while (LectorSQL.Read())
             {
                 G_Columnas = string.Format("{0}ç", LectorSQL[0]);
@@ -215,7 +225,7 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
         }
         catch (SqlException)
         {
-            lbltem.Text = "Error: en la lectura";
+            G_err = "Error: en la lectura";
         }
         finally
         {
