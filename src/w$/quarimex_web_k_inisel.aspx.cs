@@ -46,10 +46,10 @@ public partial class w__quarimex_web_K_inisel : System.Web.UI.Page
     {
         SqlCommand LSqlC01 = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader drL1 = LSqlC01.ExecuteReader();
 
         try
         {
+            SqlDataReader drL1 = LSqlC01.ExecuteReader();
             while (drL1.Read())
             {
                 G_String = String.Format("{0}", drL1[0]);
@@ -67,10 +67,10 @@ public partial class w__quarimex_web_K_inisel : System.Web.UI.Page
     {
         SqlCommand LSqlC01 = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader drL1 = LSqlC01.ExecuteReader();
 
         try
         {
+            SqlDataReader drL1 = LSqlC01.ExecuteReader();
             while (drL1.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}", drL1[0], drL1[1], drL1[2]);
