@@ -170,6 +170,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -192,6 +193,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -772,9 +774,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 		    SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
 					G_Columnas=String.Format("{0}ç",registro[0]);
@@ -785,6 +787,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -942,9 +945,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 		    SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
 					G_Columnas=String.Format("{0}ç{1}ç{2}",registro[0],registro[1],registro[2]);
@@ -955,6 +958,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -966,9 +970,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 		    SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
     			
@@ -980,6 +984,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -1058,9 +1063,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 		    SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
 					G_Columnas=String.Format("{0}ç{1}ç{2}",registro[0],registro[1],registro[2]);
@@ -1121,9 +1126,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 		    SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
 					G_Columnas=String.Format("{0}ç{1}",registro[0],registro[1]);
@@ -1138,6 +1143,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -1148,9 +1154,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 		    SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
 					G_Columnas=String.Format("{0}ç{1}ç{2}ç{3}ç{4}",registro[0],registro[1],registro[2],registro[3],registro[4]);
@@ -1166,6 +1172,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -1185,9 +1192,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 		    SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
 					G_Columnas=String.Format("{0}ç{1}",registro[0],registro[1]);
@@ -1200,6 +1207,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{
@@ -1211,9 +1219,9 @@ using System.Web.UI.WebControls.WebParts;
 		{
 			SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			G_ConectaBD.Open();
-			SqlDataReader registro = comando.ExecuteReader();
 			try 
 			{
+				SqlDataReader registro = comando.ExecuteReader();
 				while(registro.Read()) 
     			{		
 					G_Columnas=String.Format("{0}ç{1}",registro[0],registro[1]);
@@ -1224,6 +1232,7 @@ using System.Web.UI.WebControls.WebParts;
 			catch(SqlException exc) 
 			{
 				G_err=String.Format("{0}",exc);
+				throw;
 			}	
 			finally
 			{

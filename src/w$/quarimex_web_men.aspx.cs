@@ -173,6 +173,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -197,6 +198,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1080,9 +1082,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç", dr[0]);
@@ -1093,6 +1095,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1209,9 +1212,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}", dr[0], dr[1], dr[2]);
@@ -1222,6 +1225,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1232,9 +1236,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}ç{3}", dr[0], dr[1], dr[2], dr[3]);
@@ -1245,6 +1249,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1317,9 +1322,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}", dr[0], dr[1], dr[2]);
@@ -1338,9 +1343,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 ListItem item = new ListItem();
@@ -1353,6 +1358,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1363,9 +1369,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}ç{3}ç{4}", dr[0], dr[1], dr[2], dr[3], dr[4]);
@@ -1380,6 +1386,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1397,9 +1404,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", dr[0], dr[1]);
@@ -1411,6 +1418,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1421,9 +1429,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", dr[0], dr[1]);
@@ -1434,6 +1442,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1455,9 +1464,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", dr[0], dr[1]);
@@ -1475,9 +1484,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 ListItem item = new ListItem();
@@ -1512,9 +1521,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}", dr[0], dr[1], dr[2]);
@@ -1527,6 +1536,7 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
         catch (SqlException sqle)
         {
             G_err = String.Format("{0}", sqle);
+            throw;
         }
         finally
         {
@@ -1537,9 +1547,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 ListItem item = new ListItem();
@@ -1571,9 +1581,9 @@ public partial class w__quarimex_web_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader dr = comando.ExecuteReader();
         try
         {
+            SqlDataReader dr = comando.ExecuteReader();
             while (dr.Read())
             {
                 ListItem item = new ListItem();

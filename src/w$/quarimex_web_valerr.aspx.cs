@@ -98,10 +98,10 @@ public partial class w__quarimex_web_valerr : System.Web.UI.Page
     {
         SqlCommand LSqlC01 = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader drC1 = LSqlC01.ExecuteReader();
 
         try
         {
+            SqlDataReader drC1 = LSqlC01.ExecuteReader();
             while (drC1.Read())
             {
                 G_Columnas = String.Format("{0}ç", drC1[0]);
@@ -112,6 +112,7 @@ public partial class w__quarimex_web_valerr : System.Web.UI.Page
         catch (SqlException sqlE)
         {
             G_err = String.Format("{0}", sqlE);
+            throw;
         }
 
         finally
@@ -131,10 +132,10 @@ public partial class w__quarimex_web_valerr : System.Web.UI.Page
 
         SqlCommand LSqlC01 = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader drC1 = LSqlC01.ExecuteReader();
 
         try
         {
+            SqlDataReader drC1 = LSqlC01.ExecuteReader();
             while (drC1.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", drC1[0], drC1[1]);
@@ -151,6 +152,7 @@ public partial class w__quarimex_web_valerr : System.Web.UI.Page
         catch (SqlException sqlE)
         {
             G_err = String.Format("{0}", sqlE);
+            throw;
         }
         finally
         {
