@@ -48,14 +48,16 @@ public class PopupTests
     }
 
     [Fact]
-    public void UnErrorDeLaBaseAlLeerElCatalogoSeMuestraEnLaPaginaYLaSiguienteBusquedaFunciona()
+    public void UnErrorDeLaBaseAlLeerElCatalogoSeMuestraEnLaPaginaYElCatalogoSigueFuncionando()
     {
         var sitio = new Sitio();
         sitio.Get(Clientes);
         var cat = sitio.Postback(Clientes, "", ("txtrxp", "x"), ("imgbusc.x", "1"), ("imgbusc.y", "1"));
         Assert.StartsWith("Error: en ", Pagina(cat));
         Assert.DoesNotContain("<option", cat);
-        Assert.Equal("Pagina 1 de 3", Pagina(sitio.Postback(Clientes, "", ("txtrxp", "10"), ("imgbusc.x", "1"), ("imgbusc.y", "1"))));
+        Assert.StartsWith("Error: en ", Pagina(sitio.Postback(Clientes, "", ("txtrxp", "x"), ("imbadel.x", "1"), ("imbadel.y", "1"))));
+        Assert.StartsWith("Error: en ", Pagina(sitio.Postback(Clientes, "", ("txtrxp", "x"), ("imbfondo.x", "1"), ("imbfondo.y", "1"))));
+        Assert.Equal("Pagina 1 de 3", Pagina(sitio.Postback(Clientes, "", ("txtrxp", "10"), ("imbatra.x", "1"), ("imbatra.y", "1"))));
     }
 
     [Fact]

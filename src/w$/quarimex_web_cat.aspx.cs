@@ -130,7 +130,7 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
         ViewState["SV_npag"] = Convert.ToInt32(X_npag) + 1;
         X0_CataMax("quarimex$2013..dt_e$$_$cat_sel_max", L_ncat, txtbusc.Text, txtrxp.Text, L_xcont, L_xnam, L_xval, G_Clave);
         X_npag = string.Format("{0}", ViewState["SV_npag"]);
-        if (Convert.ToInt32(X_npag) > Convert.ToInt32(X_maxp))
+        if (G_err.Length == 0 && Convert.ToInt32(X_npag) > Convert.ToInt32(X_maxp))
         {
             ViewState["SV_npag"] = X_maxp;
         }
@@ -141,7 +141,10 @@ public partial class w__quarimex_web_cat : System.Web.UI.Page {
     protected void imbfondo_Click(object sender, ImageClickEventArgs e)
     {
         X0_CataMax("quarimex$2013..dt_e$$_$cat_sel_max", L_ncat, txtbusc.Text, txtrxp.Text, L_xcont, L_xnam, L_xval, G_Clave);
-        ViewState["SV_npag"] = X_maxp;
+        if (G_err.Length == 0)
+        {
+            ViewState["SV_npag"] = X_maxp;
+        }
         X0_LisCata("quarimex$2013..dt_e$$_$cat_sel", L_ncat, txtbusc.Text, ViewState["SV_npag"], txtrxp.Text, L_xcont, L_xnam, L_xval, G_Clave);
         lbltem.Text = "Pagina " + ViewState["SV_npag"] + " de " + X_maxp;
     }
